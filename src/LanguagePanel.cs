@@ -1,0 +1,36 @@
+using SmartLocalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LanguagePanel : MonoBehaviour
+{
+    public void Start()
+    {
+        // Builds one flag button per supported language from a prefab.
+        using (var enumerator = LanguageController.GetSupportedLanguages().GetEnumerator())
+        {
+            while (enumerator.MoveNext())
+            {
+                // Copied into a local inside the loop so each click delegate keeps its own
+                // language.
+                var current = enumerator.Current;
+                var button = Instantiate(this.prefab).GetComponent<Button>();
+                button.transform.SetParent(base.transform);
+                // Resets the scale after reparenting, which can otherwise carry the parent's scale
+                // into the button.
+                button.transform.localScale = Vector3.one;
+                button.gameObject.SetActive(true);
+                button.gameObject.name = current.englishName;
+                button.transform.GetChild(0).GetComponent<Image>().sprite = LanguageController.instance.GetFlag(LanguageExcensions.RealEnglishName(current));
+                button.onClick.AddListener(delegate { this.SetLanguage(current); });
+            }
+        }
+    }
+
+    public void SetLanguage(SmartCultureInfo info)
+    {
+        LanguageManager.Instance.ChangeLanguage(info);
+    }
+
+    public Button prefab;
+}

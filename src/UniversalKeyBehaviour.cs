@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; attaching it changes nothing at runtime.
+/// </summary>
+public class UniversalKeyBehaviour : MonoBehaviour
+{
+    void Start()
+    {
+    
+    }
+    
+    void Update()
+    {
+    
+    }
+}
