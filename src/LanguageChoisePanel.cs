@@ -82,7 +82,7 @@ public class LanguageChoisePanel : Dropdown
 			settedLanguageText.enabled = true;
 		}
 		base.Awake();
-		value = LanguageController.GetLanguageIndex();
+		value = LanguageController.GetLanguageIndex(LanguageController.instance.GetIndexOfCurrentLanguage());
 		UpdateOptions();
 	}
 
