@@ -1,0 +1,9 @@
+/// <summary>
+/// Условия достижений.
+/// </summary>
+public enum AchievementConditionTypes
+{
+    SLEEP_UNDERGROUND,
+    FBLOGIN,
+    FBSHARE
+}

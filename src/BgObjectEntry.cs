@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Объект фона.
+/// </summary>
+[Serializable]
+public class BgObjectEntry
+{
+}

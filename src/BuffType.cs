@@ -1,0 +1,7 @@
+/// <summary>
+/// Тип временного эффекта.
+/// </summary>
+public enum BuffType
+{
+    FREEZE
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Тип снаряда.
+/// </summary>
+public enum BulletType
+{
+    POISON,
+    FREEZE
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Сундук.
+/// </summary>
+public class ChestBehaviour : MonoBehaviour
+{
+}

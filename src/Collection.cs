@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Коллекция предметов.
+/// </summary>
+public class Collection : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Анимации собаки.
+/// </summary>
+public enum DogAnimations
+{
+    SleepIdle
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Причина остановки собаки.
+/// </summary>
+public enum DogStopReason
+{
+    Sleep,
+    Just
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DiggyDog.Gates
+{
+    /// <summary>
+    /// Ворота локации.
+    /// </summary>
+    public class GateBehaviour : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Слой земли.
+/// </summary>
+[Serializable]
+public class GroundLayer
+{
+}

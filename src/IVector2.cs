@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Целочисленная пара (границы случайной позиции).
+/// </summary>
+[Serializable]
+public class IVector2
+{
+}

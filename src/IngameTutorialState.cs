@@ -1,0 +1,8 @@
+/// <summary>
+/// Состояние обучения.
+/// </summary>
+public enum IngameTutorialState
+{
+    NOT_STARTED,
+    FINISHED
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Предмет и его количество.
+/// </summary>
+[Serializable]
+public class ItemCountEntry
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Параметр спавна из шаблона.
+/// </summary>
+[Serializable]
+public class KeyValuePairSer
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Состояние движения собаки.
+/// </summary>
+public enum MovementState
+{
+    Idle,
+    Dig
+}

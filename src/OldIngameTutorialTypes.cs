@@ -1,0 +1,7 @@
+/// <summary>
+/// Типы старого обучения.
+/// </summary>
+public enum OldIngameTutorialTypes
+{
+    DIG
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Платформа (магазин приложений).
+/// </summary>
+public enum Platforms
+{
+    GOOGLE_PLAY,
+    APP_STORE
+}

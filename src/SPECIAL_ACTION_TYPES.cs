@@ -1,0 +1,10 @@
+/// <summary>
+/// Типы специальных предложений.
+/// </summary>
+public enum SPECIAL_ACTION_TYPES
+{
+    CRYSTAL_WEAR,
+    ENERGY,
+    UNLIM_ENERGY_CRYSTALS,
+    ONLY_CRYSTAL
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Заставка.
+/// </summary>
+public class SplashController : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Состояние предмета на уровне.
+/// </summary>
+public enum StatesItemBehaviour
+{
+    HIDDEN,
+    FOUND
+}

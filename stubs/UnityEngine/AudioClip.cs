@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine (UnityEngine.AudioClip): a named sound with a length, no samples.
+namespace UnityEngine
+{
+    /// <summary>A sound.</summary>
+    public sealed class AudioClip : Object
+    {
+        public float length { get; private set; }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine (UnityEngine.UI.Text): text state only.
+namespace UnityEngine.UI
+{
+    /// <summary>UI text.</summary>
+    public class Text : Graphic
+    {
+        public string text = "";
+        public Font font;
+        public int fontSize = 14;
+    }
+}
