@@ -137,9 +137,9 @@ public static class Scenes
         }
 
         var walls = Child<AdminWallController>(top, "Walls");
-        walls.LeftWall = Wall(walls.gameObject, "LeftWall", new Vector2(1, 5));
-        walls.RightWall = Wall(walls.gameObject, "RightWall", new Vector2(1, 5));
-        walls.downWall = Wall(walls.gameObject, "DownWall", new Vector2(5, 1));
+        walls.LeftWall = Wall(walls.gameObject, "LeftWall", new Vector2(1, 5), -1);
+        walls.RightWall = Wall(walls.gameObject, "RightWall", new Vector2(1, 5), 52);
+        walls.downWall = Wall(walls.gameObject, "DownWall", new Vector2(5, 1), 0);
 
         var dog = new GameObject("Dog");
         dog.tag = "Player";
@@ -187,9 +187,10 @@ public static class Scenes
         camera.gameObject.AddComponent<LocationBGColorChanger>();
     }
 
-    private static GameObject Wall(GameObject top, string name, Vector2 size)
+    private static GameObject Wall(GameObject top, string name, Vector2 size, float x)
     {
         var wall = Child<Renderer>(top, name);
+        wall.transform.position = new Vector3(x, 0);
         wall.bounds = new Bounds(Vector3.zero, size);
         return wall.gameObject;
     }

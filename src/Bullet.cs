@@ -27,9 +27,11 @@ public class Bullet : MonoBehaviour
         Move();
     }
 
+    /// <summary>
+    /// Шаг полёта; тело летит со своей скоростью, снаряды задают её сами.
+    /// </summary>
     protected virtual void Move()
     {
-        rb.velocity = GetMoveVector() * speedMove;
     }
 
     private void OnTriggerEnter2D(Collider2D other)

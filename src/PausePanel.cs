@@ -19,6 +19,20 @@ public class PausePanel : Singleton<PausePanel>
         Instance = this;
     }
 
+    /// <summary>
+    /// Экран загрузки и экран деда останавливают время; после них оно идёт снова, если его не
+    /// держит окно.
+    /// </summary>
+    [ExEvent.ExEventHandler(typeof(ApplicationEvents.OnFinishLoad))]
+    [ExEvent.ExEventHandler(typeof(IngameTutorialEvents.OnCloseGFScreen))]
+    public void RestoreTime(ExEvent.GameEvent e)
+    {
+        if (SpeedRaiseUp)
+        {
+            Time.timeScale = 1;
+        }
+    }
+
     public static void OpenMoreGames()
     {
         Application.OpenURL(MORE_GAMES_URL);

@@ -22,6 +22,7 @@ public static class GameRun
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         LoadingScreen.CURRENT_LOCATION_IS_FIRST_IN_CURRENT_SESSION = true;
         Time.timeScale = 1;
+        PausePanel.SpeedRaiseUp = true;
         Scenes.Register();
     }
 
