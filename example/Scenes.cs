@@ -82,7 +82,7 @@ public static class Scenes
         controllers.AddComponent<LevelController>().ResourcesFolder = LocationsFolder;
         var language = controllers.AddComponent<LanguageController>();
         language.languageSprites = new List<Sprite>();
-        foreach (var name in new[] { "English", "German", "Chinese (Simplified)", "Persian", "Arabic", "Russian" })
+        foreach (var name in new[] { "English", "German", "Chinese (Simplified)", "Persian", "Arabic", "Russian", "Estonian" })
         {
             language.languageSprites.Add(Sprite.Create(name, Vector2.one));
         }
@@ -176,6 +176,12 @@ public static class Scenes
             popup.pbElements[i] = Child<Image>(popup.gameObject, "Day" + i);
         }
         Fill(popup);
+        foreach (var image in new[] { popup.actionWear, popup.dailyBonusItem, popup.sa_doubleWearImage })
+        {
+            image.gameObject.AddComponent<AspectRatioFitter>();
+        }
+        popup.BonusPBACtiveSprite = Sprite.Create("BonusDay", Vector2.one);
+        popup.crystalSprite = Sprite.Create("Crystal", Vector2.one);
         popup.animation.animations = new List<AnimationInfo>
         {
             new AnimationInfo { name = "In_big", length = 0.5f },

@@ -93,20 +93,22 @@ public class LanguageTests
         Assert.Equal(code, PlayerPrefs.GetString("Language"));
     }
 
-    [Fact]
-    public void UnknownSavedCodeFallsBackToEnglish()
+    [Theory]
+    [InlineData("xx", "en")]
+    [InlineData("et-EE", "et")]
+    public void SavedCodeIsReducedAndAnUnknownOneFallsBackToEnglish(string saved, string code)
     {
-        Start(SystemLanguage.Russian, saved: "xx");
-        Assert.Equal("en", Code);
-        Assert.Equal("en", PlayerPrefs.GetString("Language"));
+        Start(SystemLanguage.Russian, saved: saved);
+        Assert.Equal(code, Code);
+        Assert.Equal(code, PlayerPrefs.GetString("Language"));
     }
 
     [Fact]
     public void SupportedLanguagesLeaveFarsiOutAndAreSortedByDisplayName()
     {
         Start();
-        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "German", "Russian" }, LanguageController.instance.GetLanguages());
-        LanguageController.SetLanguage(3);
+        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "Estonian", "German", "Russian" }, LanguageController.instance.GetLanguages());
+        LanguageController.SetLanguage(4);
         Assert.Equal("de", Code);
     }
 
@@ -121,9 +123,9 @@ public class LanguageTests
         p.prefab = b.AddComponent<Button>();
         Engine.Frame();
         var rows = Enumerable.Range(0, p.transform.childCount).Select(p.transform.GetChild).ToList();
-        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "German (Germany)", "Russian" }, rows.Select(r => r.name));
-        Assert.Equal("German", rows[3].GetChild(0).GetComponent<Image>().sprite.name);
-        rows[3].GetComponent<Button>().OnPointerClick(null);
+        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "Estonian", "German (Germany)", "Russian" }, rows.Select(r => r.name));
+        Assert.Equal("German", rows[4].GetChild(0).GetComponent<Image>().sprite.name);
+        rows[4].GetComponent<Button>().OnPointerClick(null);
         Assert.Equal("de", Code);
     }
 
@@ -132,14 +134,14 @@ public class LanguageTests
     {
         Start(SystemLanguage.Russian);
         var p = Dropdown();
-        Assert.Equal(4, p.value);
+        Assert.Equal(5, p.value);
         Assert.Equal("Russian", p.captionText.text);
         Assert.Equal("Russian", p.captionImage.sprite.name);
-        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "German", "Russian" }, p.options.Select(o => o.image.name));
+        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "Estonian", "German", "Russian" }, p.options.Select(o => o.image.name));
         p.ClickFromButton();
         Engine.Frame();
         var l = p.transform.GetChild(3);
-        Assert.Equal(6, l.childCount);
+        Assert.Equal(7, l.childCount);
         Assert.Equal(113.4f * 4, ((RectTransform)l).sizeDelta.y, 3);
         Assert.Equal(1f, l.GetComponent<CanvasGroup>().alpha);
         Assert.False(l.GetComponent<Canvas>().overrideSorting);
@@ -159,9 +161,9 @@ public class LanguageTests
         p.ClickFromButton();
         Engine.Frame();
         var l = p.transform.GetChild(3);
-        Assert.Equal(new[] { false, false, false, false, true },
-            Enumerable.Range(1, 5).Select(i => l.GetChild(i).GetComponent<LanguageChoisePanelElement>().choisedIndicator.activeSelf));
-        l.GetChild(4).GetComponent<Toggle>().OnPointerClick(null);
+        Assert.Equal(new[] { false, false, false, false, false, true },
+            Enumerable.Range(1, 6).Select(i => l.GetChild(i).GetComponent<LanguageChoisePanelElement>().choisedIndicator.activeSelf));
+        l.GetChild(5).GetComponent<Toggle>().OnPointerClick(null);
         Assert.Equal("de", Code);
         Assert.Equal("de", PlayerPrefs.GetString("Language"));
         Assert.Equal("German", p.captionText.text);
