@@ -78,7 +78,7 @@ public static class Scenes
         var controllers = new GameObject("Controllers");
         controllers.SetActive(false);
         var changer = controllers.AddComponent<SceneChanger>();
-        Fill(controllers.AddComponent<DBController>());
+        controllers.AddComponent<DBController>();
         controllers.AddComponent<LevelController>().ResourcesFolder = LocationsFolder;
         var language = controllers.AddComponent<LanguageController>();
         language.languageSprites = new List<Sprite>();

@@ -36,18 +36,9 @@ public class ActionScrollBehaviour : AbstractItem, IBuyAble
 
     public Sprite icon;
 
-    private GuidForObject guidForObject;
-
     public GuidForObject GuidForObject
     {
-        get
-        {
-            if (guidForObject == null)
-            {
-                guidForObject = GetComponent<GuidForObject>();
-            }
-            return guidForObject;
-        }
+        get { return GetComponent<GuidForObject>(); }
     }
 
     public string ItemGUIDString

@@ -25,13 +25,6 @@ public class LanguageTests
 
     static void Set(string code) => LanguageController.SetLanguage(LanguageController.GetSupportedLanguages().First(i => i.languageCode == code));
 
-    static T Kid<T>(GameObject parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go.AddComponent<T>();
-    }
-
     static LanguageChoisePanel Dropdown()
     {
         LanguageChoisePanel p = null;
@@ -39,8 +32,8 @@ public class LanguageTests
         {
             var go = new GameObject("Choise");
             p = go.AddComponent<LanguageChoisePanel>();
-            p.captionText = Kid<Text>(go, "Label");
-            p.captionImage = Kid<Image>(go, "Flag");
+            p.captionText = Scenes.Child<Text>(go, "Label");
+            p.captionImage = Scenes.Child<Image>(go, "Flag");
             var t = new GameObject("Template");
             t.SetActive(false);
             t.transform.SetParent(go.transform);
@@ -48,11 +41,11 @@ public class LanguageTests
             t.AddComponent<CanvasGroup>().alpha = 0;
             t.AddComponent<Canvas>().overrideSorting = true;
             t.AddComponent<Animation>();
-            var row = Kid<Toggle>(t, "Item").gameObject;
+            var row = Scenes.Child<Toggle>(t, "Item").gameObject;
             var e = row.AddComponent<LanguageChoisePanelElement>();
-            p.itemText = e.text = Kid<Text>(row, "Label");
-            p.itemImage = Kid<Image>(row, "Flag");
-            e.choisedIndicator = Kid<Transform>(row, "Check").gameObject;
+            p.itemText = e.text = Scenes.Child<Text>(row, "Label");
+            p.itemImage = Scenes.Child<Image>(row, "Flag");
+            e.choisedIndicator = Scenes.Child<Transform>(row, "Check").gameObject;
             e.panel = p;
         });
         LanguageChoisePanel._hided = true;
@@ -118,7 +111,7 @@ public class LanguageTests
         Start();
         var b = new GameObject("Button");
         b.SetActive(false);
-        Kid<Image>(b, "Flag");
+        Scenes.Child<Image>(b, "Flag");
         var p = new GameObject("Panel").AddComponent<LanguagePanel>();
         p.prefab = b.AddComponent<Button>();
         Engine.Frame();
