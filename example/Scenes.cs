@@ -52,6 +52,11 @@ public static class Scenes
         data.startPosition = new Vector2(10, 1);
         data.graphicPack = go.AddComponent<LocationGraphicPack>();
         data.graphicPack.BgColor = color;
+        data.partsPrefabs = new List<ItemBehaviour>();
+        for (int i = 0; i < 3; i++)
+        {
+            data.partsPrefabs.Add(Child<ItemBehaviour>(go, "Part" + i));
+        }
         var entry = new PlatformVersionEntry { platform = Platforms.GOOGLE_PLAY, version = version };
         return new LocationVersionEntry { location = data, version = new List<PlatformVersionEntry> { entry } };
     }
@@ -88,6 +93,13 @@ public static class Scenes
         }
         var sounds = controllers.AddComponent<SoundsController>();
         sounds.idleClips = new[] { AudioClip.Create("Sleep", 44100, 1, 44100, false) };
+        foreach (AudioTypes type in Enum.GetValues(typeof(AudioTypes)))
+        {
+            if (type != AudioTypes.NONE)
+            {
+                sounds.entries.Add(new AudioEntry { type = type, clips = new[] { AudioClip.Create(type.ToString(), 44100, 1, 44100, false) } });
+            }
+        }
         Fill(sounds);
         controllers.AddComponent<BillingController>();
         controllers.AddComponent<Purchaser>();
@@ -100,6 +112,7 @@ public static class Scenes
         Fill(new GameObject("Interface").AddComponent<InterfaceController>());
         var menu = new GameObject("MainMenu").AddComponent<MainMenuWindow>();
         menu.enabled = false;
+        menu.throwVelocity = new Vector2(2, 3);
         Fill(menu);
         licence.errorWindow = new GameObject("ErrorWindow").AddComponent<MainMenuErrorWindow>();
         licence.errorWindow.gameObject.SetActive(false);
@@ -133,8 +146,15 @@ public static class Scenes
             typeof(CrystalController), typeof(DailyBonusController), typeof(IngameTutorial), typeof(OldIngameTutorial),
             typeof(TutorialController), typeof(InventoryItemsController), typeof(GameCenterController) })
         {
-            Fill((MonoBehaviour)top.AddComponent(type));
+            var component = (MonoBehaviour)top.AddComponent(type);
+            if (component is InventoryItemsController inventory)
+            {
+                inventory.keysSticker = Sticker(top);
+            }
+            Fill(component);
         }
+        InterfaceController.instance.popupCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(800, 600);
+        Singleton<SpecialActionsController>.Instance.actionWear.icon = Sprite.Create("Wear", Vector2.one);
 
         var walls = Child<AdminWallController>(top, "Walls");
         walls.LeftWall = Wall(walls.gameObject, "LeftWall", new Vector2(1, 5), -1);
@@ -182,6 +202,10 @@ public static class Scenes
         }
         popup.BonusPBACtiveSprite = Sprite.Create("BonusDay", Vector2.one);
         popup.crystalSprite = Sprite.Create("Crystal", Vector2.one);
+        var crystal = Singleton<InventoryItemsController>.Instance.crystalItem;
+        crystal.gameObject.AddComponent<SpriteRenderer>().sprite = popup.crystalSprite;
+        DailyBonusController.instance.items = new[] { crystal };
+        DailyBonusController.instance.counts = new[] { 5 };
         popup.animation.animations = new List<AnimationInfo>
         {
             new AnimationInfo { name = "In_big", length = 0.5f },
@@ -189,8 +213,47 @@ public static class Scenes
         };
         Fill(popup.elements[0]);
 
+        var comics = new GameObject("Comics");
+        comics.SetActive(false);
+        comics.transform.SetParent(top.transform);
+        var window = comics.AddComponent<LevelChangeWindow>();
+        window.elements = new[] { Child<ComicsWindowsElement>(comics, "Comics1"), Child<ComicsWindowsElement>(comics, "Comics2") };
+        foreach (var element in window.elements)
+        {
+            element.lockIcon = Child<Transform>(element.gameObject, "Lock").gameObject;
+        }
+        Fill(window);
+
         var camera = Child<Camera>(top, "Camera");
         camera.gameObject.AddComponent<LocationBGColorChanger>();
+    }
+
+    /// <summary>
+    /// The keys sticker: its background, key container and element prefab with their clips.
+    /// </summary>
+    private static KeysSticker Sticker(GameObject top)
+    {
+        var go = new GameObject("KeysSticker");
+        go.SetActive(false);
+        go.transform.SetParent(top.transform);
+        var sticker = go.AddComponent<KeysSticker>();
+        sticker.ContentBgTransform = Child<RectTransform>(go, "Bg");
+        sticker.ContentBgFitter = go.AddComponent<ContentSizeFitter>();
+        sticker.ContentBgLayout = go.AddComponent<HorizontalLayoutGroup>();
+        sticker.keysContainer = Child<RectTransform>(go, "Keys");
+        var element = sticker.elementPrefab = Child<KeyStickerElement>(go, "Key");
+        element.gameObject.SetActive(false);
+        element.gameObject.AddComponent<RectTransform>();
+        element.LayoutElement = element.gameObject.AddComponent<LayoutElement>();
+        Clips(element.animator = element.gameObject.AddComponent<Animation>(), ("Show", 0.2f), ("Hide", 0.2f));
+        Child<RectTransform>(element.gameObject, "Icon");
+        Clips(sticker.animator = go.AddComponent<Animation>(), ("Open", 0.2f), ("Close", 0.2f), ("KeyStickerClickAnim", 0.2f));
+        sticker.elementWidth = 50;
+        sticker.leftoffset = 20;
+        sticker.timeForOneWithPixel = 0.01f;
+        sticker.openCloseRightOffset = 10;
+        go.SetActive(true);
+        return sticker;
     }
 
     private static GameObject Wall(GameObject top, string name, Vector2 size, float x)

@@ -10,11 +10,6 @@ public class PortalController : Singleton<PortalController>
     /// </summary>
     public PortalCloudBehaviour cloud;
 
-    /// <summary>
-    /// Сколько частей нужно собрать.
-    /// </summary>
-    public int partsCount;
-
     public int diggedParts;
 
     public int collectedParts;
@@ -31,7 +26,8 @@ public class PortalController : Singleton<PortalController>
 
     public bool AllPartsCollected()
     {
-        return collectedParts >= partsCount;
+        // Собрать нужно все части текущей локации.
+        return collectedParts >= LevelController.currentLevelData.partsPrefabs.Count;
     }
 
     /// <summary>

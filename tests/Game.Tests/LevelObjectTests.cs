@@ -32,7 +32,6 @@ public class LevelObjectTests : IDisposable
         var c = PC.cloud;
         foreach (var a in new[] { c.animQuestion, c.animNotFull, c.animFull }) a.gameObject.SetActive(false);
         c.gameObject.SetActive(true);
-        PC.partsCount = 3;
         return c;
     }
 
@@ -172,9 +171,6 @@ public class LevelObjectTests : IDisposable
     public void ManTalksWithRandomClip()
     {
         GameRun.Logo();
-        var c = "ABC".Select(n => AudioClip.Create(n.ToString(), 44100, 1, 44100, false)).ToArray();
-        SoundsController.instance.entries.Add(new AudioEntry { type = AudioTypes.CLICK, clips = new[] { c[0], c[1] } });
-        SoundsController.instance.entries.Add(new AudioEntry { type = AudioTypes.LACKS, clips = new[] { c[2] } });
         var m = Off<ManAudioController>("Man");
         m.sounds = new[] { AudioTypes.CLICK, AudioTypes.SWIPE };
         Scenes.Fill(m);
@@ -185,7 +181,7 @@ public class LevelObjectTests : IDisposable
             Engine.Send(m.gameObject, "OnTriggerEnter2D", Off<Collider2D>("Dog"));
             return m.source.clip.name;
         });
-        Assert.Equal("AB", string.Concat(heard.Distinct().OrderBy(n => n)));
+        Assert.Equal("CLICK SWIPE", string.Join(" ", heard.Distinct().OrderBy(n => n)));
         Assert.True(m.source.isPlaying);
         Assert.Equal("Talk", m.man.animator.playedState);
     }
@@ -195,7 +191,6 @@ public class LevelObjectTests : IDisposable
     {
         GameRun.Logo();
         var w = Resources.FindObjectsOfTypeAll<MainMenuWindow>()[0];
-        w.throwVelocity = new Vector2(2, 3);
         var man = new GameObject("Man").AddComponent<MainMenuWindowMan>();
         man.window = w;
         Engine.Send(man.gameObject, "Throw");

@@ -105,9 +105,6 @@ public class ShopTests : IDisposable
     {
         Go();
         var ic = InventoryItemsController.Instance;
-        ic.crystalItem = Item<AbstractItem>("cr");
-        DailyBonusController.instance.items = new[] { ic.crystalItem };
-        DailyBonusController.instance.counts = new[] { 5 };
         AdNetwork.MakeReady(true);
         p.Show(DonatType.BONUS);
         Mode(DonatType.BONUS, "Daily bonus: day 1");
@@ -135,7 +132,6 @@ public class ShopTests : IDisposable
         var a = Act(30);
         a.type = t;
         var aw = SpecialActionsController.Instance.actionWear;
-        aw.icon = Sprite.Create("w", Vector2.one);
         StandInStore.SetPrice("act", 0.99m, "USD");
         Purchaser.Instance.InitializePurchasing();
         p.ShowAsAction(a, sleeping);

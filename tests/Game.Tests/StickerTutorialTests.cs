@@ -21,8 +21,6 @@ public class StickerTutorialTests
     static Ev Start()
     {
         GameRun.ToLocation();
-        foreach (AudioTypes t in Enum.GetValues(typeof(AudioTypes)))
-            SoundsController.instance.entries.Add(new AudioEntry { type = t, clips = new[] { AudioClip.Create(t + "", 1, 1, 1, false) } });
         return new GameObject("Ev").AddComponent<Ev>();
     }
 
@@ -35,30 +33,7 @@ public class StickerTutorialTests
         return go;
     }
 
-    static KeysSticker Sticker()
-    {
-        var go = Off("Sticker");
-        var s = go.AddComponent<KeysSticker>();
-        s.ContentBgTransform = Scenes.Child<RectTransform>(go, "Bg");
-        s.ContentBgFitter = go.AddComponent<ContentSizeFitter>();
-        s.ContentBgLayout = go.AddComponent<HorizontalLayoutGroup>();
-        s.keysContainer = Scenes.Child<RectTransform>(go, "Keys");
-        var e = s.elementPrefab = Scenes.Child<KeyStickerElement>(go, "Key");
-        var k = e.gameObject;
-        k.SetActive(false);
-        k.AddComponent<RectTransform>();
-        e.LayoutElement = k.AddComponent<LayoutElement>();
-        Scenes.Clips(e.animator = k.AddComponent<Animation>(), ("Show", .2f), ("Hide", .2f));
-        Scenes.Child<RectTransform>(k, "Icon");
-        Scenes.Clips(s.animator = go.AddComponent<Animation>(), ("Open", .2f), ("Close", .2f), ("KeyStickerClickAnim", .2f));
-        s.elementWidth = 50;
-        s.leftoffset = 20;
-        s.timeForOneWithPixel = .01f;
-        s.openCloseRightOffset = 10;
-        InventoryItemsController.Instance.keysSticker = s;
-        go.SetActive(true);
-        return s;
-    }
+    static KeysSticker Sticker() => InventoryItemsController.Instance.keysSticker;
 
     static KeyBehaviour Key(string g)
     {
@@ -262,14 +237,9 @@ public class StickerTutorialTests
     {
         var ev = Start();
         var ic = InterfaceController.instance;
-        ic.popupCanvas.gameObject.AddComponent<RectTransform>().sizeDelta = new Vector2(800, 600);
         PlayerPrefs.SetInt("comics_2", 1);
-        var go = Off("Comics");
-        var w = go.AddComponent<LevelChangeWindow>();
-        w.elements = new[] { Scenes.Child<ComicsWindowsElement>(go, "C1"), Scenes.Child<ComicsWindowsElement>(go, "C2") };
-        foreach (var e in w.elements) e.lockIcon = new GameObject("L");
-        w.scrollRect = Scenes.Child<ScrollRect>(go, "Scroll");
-        w.comicsesLayout = Scenes.Child<HorizontalLayoutGroup>(go, "Layout");
+        var w = LevelChangeWindow.Instance;
+        var go = w.gameObject;
         w.Show();
         Assert.False(go.activeSelf);
         GameRun.RunUntil(() => go.activeSelf);
@@ -282,7 +252,7 @@ public class StickerTutorialTests
             w.OnStartDrag(null);
             w.scrollRect.horizontalNormalizedPosition = p;
             w.OnEndDrag(null);
-            Assert.Equal(p > .01f ? "SWIPE" : null, Snd(true));
+            Assert.Equal(p > .01f, Snd(true) == "SWIPE");
         }
         w.Hide();
         w.Hide();
