@@ -182,6 +182,8 @@ public static class Scenes
             button.gameObject.SetActive(false);
         }
 
+        top.GetComponent<OldIngameTutorial>().hints = new[] { Child<Transform>(top, "DigHint").gameObject };
+
         var help = Child<MoneyHelpBehaviour>(top, "HelpDev");
         help.storeID = "help_dev";
         Singleton<InventoryItemsController>.Instance.donatItems = new List<AbstractItem> { help };

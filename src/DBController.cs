@@ -135,6 +135,10 @@ public class DBController : Singleton<DBController>
         {
             Singleton<SleepController>.Instance.Save();
         }
+        if (Singleton<EnergyController>.Instance != null)
+        {
+            Singleton<EnergyController>.Instance.Save();
+        }
         if (own)
         {
             FinishTransaction();

@@ -168,7 +168,7 @@ public class EnergyController : Singleton<EnergyController>
         }
     }
 
-    private void Save()
+    public void Save()
     {
         PlayerPrefs.SetFloat(ENERGY_KEY, energy);
         PlayerPrefs.SetString(UNLIM_KEY, unlimUntil.Ticks.ToString(CultureInfo.InvariantCulture));

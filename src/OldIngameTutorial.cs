@@ -18,6 +18,11 @@ public class OldIngameTutorial : MonoBehaviour
         instance = this;
     }
 
+    private void Start()
+    {
+        CheckOtherTutorials();
+    }
+
     /// <summary>
     /// Отмечает обучение пройденным; true, если оно ещё не было пройдено.
     /// </summary>

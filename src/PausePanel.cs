@@ -33,6 +33,18 @@ public class PausePanel : Singleton<PausePanel>
         }
     }
 
+    /// <summary>
+    /// Окно, закрытое паузой приложения, не вернёт время само; после паузы оно идёт снова, если
+    /// его не держат окно или загрузка.
+    /// </summary>
+    private void OnApplicationPause(bool pause)
+    {
+        if (!pause && !LoadingScreen.IS_LOADING_NOW)
+        {
+            RestoreTime(null);
+        }
+    }
+
     public static void OpenMoreGames()
     {
         Application.OpenURL(MORE_GAMES_URL);

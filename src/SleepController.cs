@@ -659,7 +659,7 @@ public class SleepController : Singleton<SleepController>
             if (!DogBehaviour.instance.InAir() && Singleton<DeathContoller>.Instance.IsAlive)
             {
                 // On pause the top panel is hidden and a grounded dog sleeps outside the house,
-                // which Save then records.
+                // which the Save below records with the pause's time.
                 InterfaceController.instance.TopPanelHide(true);
                 if (!IsSleeping)
                 {
@@ -675,6 +675,7 @@ public class SleepController : Singleton<SleepController>
                     return;
                 }
             }
+            Save();
         }
     }
 

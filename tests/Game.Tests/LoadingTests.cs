@@ -97,6 +97,18 @@ public class LoadingTests
     }
 
     [Fact]
+    public void AResumeWhileLoadingLeavesGameTimeFrozen()
+    {
+        GameRun.Logo();
+        Level.LoadCurrentLevel();
+        GameRun.RunUntil(() => PausePanel.Instance != null);
+        Engine.Pause(true);
+        Engine.Pause(false);
+        Assert.True(LoadingScreen.IS_LOADING_NOW);
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
     public void ChangingLocationGoesThroughTheLaterLoadAndTheNextStartBeginsThere()
     {
         GameRun.ToLocation(savedLocation: 1);

@@ -108,6 +108,29 @@ public class SleepTests
     }
 
     [Fact]
+    public void PauseSavesTheSleepWithItsTimeSoResumeCreditsOnlyTheTimeAway()
+    {
+        Go(10);
+        Row(1100, false, -100);
+        for (int i = 0; i < 2; i++)
+        {
+            Engine.Pause(true);
+            Assert.True(Singleton<DBController>.Instance.GetParamData(1100, 0).BoolValue);
+            Engine.Pause(false);
+            Assert.Equal(10, E.energy, 3);
+        }
+    }
+
+    [Fact]
+    public void TheAutosaveKeepsTheEnergyForTheNextLocation()
+    {
+        Go(10);
+        Singleton<LevelController>.Instance.GoToNextLocation();
+        GameRun.WaitLoaded();
+        Assert.Equal(10, E.energy, 3);
+    }
+
+    [Fact]
     public void TheFirstLocationOfASessionRestoresTheSavedHouseSleep()
     {
         GameRun.Logo();

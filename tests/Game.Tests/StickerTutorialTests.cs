@@ -160,8 +160,11 @@ public class StickerTutorialTests
         SleepController.Instance.__IsSleeping = true;
         g.Show();
         Assert.True(g.animation["GrandFatherScreenShow"].enabled);
-        go.SetActive(false);
+        Engine.Pause(true);
+        Engine.Pause(false);
+        Assert.False(go.activeSelf);
         Assert.True(PausePanel.SpeedRaiseUp);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]
@@ -192,6 +195,17 @@ public class StickerTutorialTests
         t = new GameObject("T2").AddComponent<IngameTutorialTrigger>();
         Engine.Frame();
         Assert.False(t);
+    }
+
+    [Theory, InlineData(true), InlineData(false)]
+    public void ALoadedLocationShowsTheOldHintOnlyWhileItsTutorialIsUnfinished(bool finished)
+    {
+        GameRun.Logo();
+        if (finished)
+            OldIngameTutorial.FinishTutorial(OldIngameTutorialTypes.DIG);
+        Singleton<LevelController>.Instance.LoadCurrentLevel();
+        GameRun.WaitLoaded();
+        Assert.Equal(!finished, OldIngameTutorial.instance.hints[0].activeSelf);
     }
 
     [Fact]
