@@ -87,7 +87,7 @@ public static class Scenes
         controllers.AddComponent<LevelController>().ResourcesFolder = LocationsFolder;
         var language = controllers.AddComponent<LanguageController>();
         language.languageSprites = new List<Sprite>();
-        foreach (var name in new[] { "English", "German", "Chinese (Simplified)", "Persian", "Arabic", "Russian", "Estonian" })
+        foreach (var name in new[] { "English", "German", "Chinese (Simplified)", "Persian", "Arabic", "Russian", "Estonian", "Armenian" })
         {
             language.languageSprites.Add(Sprite.Create(name, Vector2.one));
         }

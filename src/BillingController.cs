@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -44,11 +45,12 @@ public class BillingController : MonoBehaviour
     }
 
     /// <summary>
-    /// Товары, полученные от магазина.
+    /// Товары, полученные от магазина; уже купленные восстанавливаются через DonatPopup.FinishRestore.
     /// </summary>
     public void OnInitialized(Product[] products)
     {
         this.products = products;
+        DonatPopup.Instance.FinishRestore(products.Where(product => product.hasReceipt).Select(product => product.definition.id).ToList());
     }
 
     public void FillDonatSettings(DonatPopup popup)

@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing.Product): a store product with its id and price.
+// Stand-in for Unity IAP (UnityEngine.Purchasing.Product): a store product with its id, price and whether it is owned.
 namespace UnityEngine.Purchasing
 {
     /// <summary>
@@ -10,10 +10,16 @@ namespace UnityEngine.Purchasing
 
         public ProductMetadata metadata { get; }
 
-        public Product(string id, decimal price, string currency)
+        /// <summary>
+        /// Товар уже куплен: магазин хранит его покупку.
+        /// </summary>
+        public bool hasReceipt { get; }
+
+        public Product(string id, decimal price, string currency, bool hasReceipt = false)
         {
             definition = new ProductDefinition(id);
             metadata = new ProductMetadata(price, currency);
+            this.hasReceipt = hasReceipt;
         }
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Application): flags the host reads (quitRequested, openedUrl) and settable device facts.
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -14,7 +16,7 @@ namespace UnityEngine
         static string dataPath;
 
         public static bool isPlaying => true;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static SystemLanguage systemLanguage { get; set; } = MachineLanguage();
         public static bool quitRequested { get; set; }
         public static string openedUrl { get; set; }
 
@@ -31,6 +33,14 @@ namespace UnityEngine
             set => dataPath = value;
         }
 
+        /// <summary>The language of CultureInfo.CurrentUICulture by its English name ("Chinese (Simplified)" → ChineseSimplified), else Unknown; the invariant culture (LANG=C) is English.</summary>
+        static SystemLanguage MachineLanguage()
+        {
+            var culture = CultureInfo.CurrentUICulture;
+            var name = culture.Name == "" ? "English" : new string((culture.IsNeutralCulture ? culture : culture.Parent).EnglishName.Where(char.IsLetter).ToArray());
+            return Enum.TryParse(name, out SystemLanguage language) ? language : SystemLanguage.Unknown;
+        }
+
         public static void Quit() => quitRequested = true;
         public static void OpenURL(string url) => openedUrl = url;
 
@@ -39,7 +49,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             quitRequested = false;
-            systemLanguage = SystemLanguage.English;
+            systemLanguage = MachineLanguage();
             openedUrl = null;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
@@ -12,6 +13,11 @@ using Xunit;
 /// </summary>
 public static class GameRun
 {
+    /// <summary>
+    /// The tests run as on an English machine, whatever the machine's UI culture.
+    /// </summary>
+    static GameRun() => CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
+
     /// <summary>
     /// A new engine and save: the scenes and location assets registered, nothing loaded.
     /// </summary>

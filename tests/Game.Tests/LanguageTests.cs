@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using SmartLocalization;
 using SmartLocalization.Editor;
@@ -9,12 +10,12 @@ using Xunit;
 
 public class LanguageTests
 {
-    static void Start(SystemLanguage sys = SystemLanguage.English, string locale = null, string saved = null, string keep = null)
+    static void Start(SystemLanguage? sys = SystemLanguage.English, string locale = null, string saved = null, string keep = null)
     {
         GameRun.Reset();
         if (keep != null) Application.persistentDataPath = keep;
         if (saved != null) PlayerPrefs.SetString("Language", saved);
-        Application.systemLanguage = sys;
+        if (sys != null) Application.systemLanguage = sys.Value;
         PreciseLocale.language = locale;
         SceneManager.LoadScene("Logo");
         GameRun.RunUntil(() => SceneChanger.instance != null);
@@ -87,8 +88,21 @@ public class LanguageTests
     }
 
     [Theory]
+    [InlineData("de-DE", "de")]
+    [InlineData("fr-FR", "en")]
+    public void FirstStartFollowsTheMachineCulture(string culture, string code)
+    {
+        var ui = CultureInfo.CurrentUICulture;
+        CultureInfo.CurrentUICulture = new CultureInfo(culture);
+        Start(null);
+        CultureInfo.CurrentUICulture = ui;
+        Assert.Equal(code, Code);
+    }
+
+    [Theory]
     [InlineData("xx", "en")]
     [InlineData("et-EE", "et")]
+    [InlineData("hy-AM", "hy")]
     public void SavedCodeIsReducedAndAnUnknownOneFallsBackToEnglish(string saved, string code)
     {
         Start(SystemLanguage.Russian, saved: saved);
@@ -100,8 +114,8 @@ public class LanguageTests
     public void SupportedLanguagesLeaveFarsiOutAndAreSortedByDisplayName()
     {
         Start();
-        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "Estonian", "German", "Russian" }, LanguageController.instance.GetLanguages());
-        LanguageController.SetLanguage(4);
+        Assert.Equal(new[] { "Arabic", "Armenian", "Chinese (Simplified)", "English", "Estonian", "German", "Russian" }, LanguageController.instance.GetLanguages());
+        LanguageController.SetLanguage(5);
         Assert.Equal("de", Code);
     }
 
@@ -116,9 +130,9 @@ public class LanguageTests
         p.prefab = b.AddComponent<Button>();
         Engine.Frame();
         var rows = Enumerable.Range(0, p.transform.childCount).Select(p.transform.GetChild).ToList();
-        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "Estonian", "German (Germany)", "Russian" }, rows.Select(r => r.name));
-        Assert.Equal("German", rows[4].GetChild(0).GetComponent<Image>().sprite.name);
-        rows[4].GetComponent<Button>().OnPointerClick(null);
+        Assert.Equal(new[] { "Arabic", "Armenian", "Chinese (Simplified)", "English", "Estonian", "German (Germany)", "Russian" }, rows.Select(r => r.name));
+        Assert.Equal("German", rows[5].GetChild(0).GetComponent<Image>().sprite.name);
+        rows[5].GetComponent<Button>().OnPointerClick(null);
         Assert.Equal("de", Code);
     }
 
@@ -127,14 +141,14 @@ public class LanguageTests
     {
         Start(SystemLanguage.Russian);
         var p = Dropdown();
-        Assert.Equal(5, p.value);
+        Assert.Equal(6, p.value);
         Assert.Equal("Russian", p.captionText.text);
         Assert.Equal("Russian", p.captionImage.sprite.name);
-        Assert.Equal(new[] { "Arabic", "Chinese (Simplified)", "English", "Estonian", "German", "Russian" }, p.options.Select(o => o.image.name));
+        Assert.Equal(new[] { "Arabic", "Armenian", "Chinese (Simplified)", "English", "Estonian", "German", "Russian" }, p.options.Select(o => o.image.name));
         p.ClickFromButton();
         Engine.Frame();
         var l = p.transform.GetChild(3);
-        Assert.Equal(7, l.childCount);
+        Assert.Equal(8, l.childCount);
         Assert.Equal(113.4f * 4, ((RectTransform)l).sizeDelta.y, 3);
         Assert.Equal(1f, l.GetComponent<CanvasGroup>().alpha);
         Assert.False(l.GetComponent<Canvas>().overrideSorting);
@@ -154,9 +168,9 @@ public class LanguageTests
         p.ClickFromButton();
         Engine.Frame();
         var l = p.transform.GetChild(3);
-        Assert.Equal(new[] { false, false, false, false, false, true },
-            Enumerable.Range(1, 6).Select(i => l.GetChild(i).GetComponent<LanguageChoisePanelElement>().choisedIndicator.activeSelf));
-        l.GetChild(5).GetComponent<Toggle>().OnPointerClick(null);
+        Assert.Equal(new[] { false, false, false, false, false, false, true },
+            Enumerable.Range(1, 7).Select(i => l.GetChild(i).GetComponent<LanguageChoisePanelElement>().choisedIndicator.activeSelf));
+        l.GetChild(6).GetComponent<Toggle>().OnPointerClick(null);
         Assert.Equal("de", Code);
         Assert.Equal("de", PlayerPrefs.GetString("Language"));
         Assert.Equal("German", p.captionText.text);

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Ads;
 using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ST = ActionScrollBehaviour.ActionScrollTypes;
@@ -208,6 +210,31 @@ public class ShopTests : IDisposable
         p.FinishRestore(l);
         p.FinishRestore(new List<string> { "act" });
         Assert.Equal((c + 20, 0), (Cr, l.Count));
+    }
+
+    [Fact]
+    public void StoreStartRestoresTheBoughtWelcomeOfferAfterAReinstall()
+    {
+        Go();
+        Act(100).welcomeBonus = true;
+        int c = Cr;
+        SpecialActionsController.CheckWindowWelcome(false);
+        StandInStore.PayPurchases = true;
+        p.BuyAction();
+        var save = Application.persistentDataPath;
+        GameRun.Reset();
+        Application.persistentDataPath = save;
+        File.Delete(Path.Combine(save, "save.db"));
+        File.Delete(Path.Combine(save, "PlayerPrefs.txt"));
+        SceneManager.LoadScene("Logo");
+        GameRun.RunUntil(() => SceneChanger.instance != null);
+        Singleton<LevelController>.Instance.LoadCurrentLevel();
+        GameRun.WaitLoaded();
+        p = DonatPopup.Instance;
+        Act(100).welcomeBonus = true;
+        Purchaser.Instance.InitializePurchasing();
+        SpecialActionsController.CheckWindowWelcome(false);
+        Assert.Equal((c + 100, false), (Cr, On));
     }
 
     [Fact]
