@@ -10,7 +10,7 @@ public class ALMLLogic : MonoBehaviour
 
     public MainMenuErrorWindow errorWindow;
 
-    private const string ErrorText = "The licence check failed. Please check your connection and try again.";
+    private const string ERROR_TEXT = "The licence check failed. Please check your connection and try again.";
 
     public ALMLLogic()
     {
@@ -31,7 +31,7 @@ public class ALMLLogic : MonoBehaviour
     {
         if (!licensed)
         {
-            errorWindow.ShowError(ErrorText, false);
+            errorWindow.ShowError(ERROR_TEXT, false);
         }
     }
 }

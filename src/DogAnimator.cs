@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Анимации собаки: запоминает текущую анимацию и её зацикленность.
+/// Анимации собаки: запоминает текущую анимацию.
 /// </summary>
 public class DogAnimator : MonoBehaviour
 {
@@ -12,8 +12,6 @@ public class DogAnimator : MonoBehaviour
     /// </summary>
     public string currentAnimation = IDLE;
 
-    public bool loop = true;
-
     /// <summary>
     /// Анимация покоя; без force ничего не делает, если она уже идёт.
     /// </summary>
@@ -21,18 +19,17 @@ public class DogAnimator : MonoBehaviour
     {
         if (force || currentAnimation != IDLE)
         {
-            Play(IDLE, true);
+            Play(IDLE);
         }
     }
 
     public void ShowAnimation(DogAnimations anim, bool loop)
     {
-        Play(anim.ToString(), loop);
+        Play(anim.ToString());
     }
 
-    private void Play(string anim, bool loop)
+    private void Play(string anim)
     {
         currentAnimation = anim;
-        this.loop = loop;
     }
 }

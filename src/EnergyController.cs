@@ -101,11 +101,11 @@ public class EnergyController : Singleton<EnergyController>
     }
 
     /// <summary>
-    /// Энергии меньше границы; при checkUnlim безлимит считается полной энергией.
+    /// Энергии меньше границы; безлимит считается полной энергией.
     /// </summary>
     public bool IsUnderBoundaryValue(bool checkUnlim)
     {
-        if (checkUnlim && ENERGY_DISABLED)
+        if (ENERGY_DISABLED)
         {
             return false;
         }

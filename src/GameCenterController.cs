@@ -8,13 +8,6 @@ using UnityEngine;
 /// </summary>
 public class GameCenterController : MonoBehaviour
 {
-    /// <summary>
-    /// Последнее событие.
-    /// </summary>
-    public static string LastEventName;
-
-    public static Hashtable LastEventData;
-
     private void Awake()
     {
         PlayGamesPlatform.Activate();
@@ -22,8 +15,6 @@ public class GameCenterController : MonoBehaviour
 
     public static void ReportEvent(string name, Hashtable data)
     {
-        LastEventName = name;
-        LastEventData = data;
         Debug.Log("Event " + name + ": " + string.Join(", ", data.Cast<DictionaryEntry>().Select(e => e.Key + "=" + e.Value)));
     }
 

@@ -8,7 +8,7 @@ public class PushNotifyController : MonoBehaviour
 {
     public static PushNotifyController instance;
 
-    private const string SleepPushText = "Your dog has slept enough and is full of energy!";
+    private const string SLEEP_PUSH_TEXT = "Your dog has slept enough and is full of energy!";
 
     public PushNotifyController()
     {
@@ -22,7 +22,7 @@ public class PushNotifyController : MonoBehaviour
     {
         if (seconds > 0)
         {
-            LocalNotifications.Schedule(seconds, SleepPushText);
+            LocalNotifications.Schedule(seconds, SLEEP_PUSH_TEXT);
         }
     }
 

@@ -13,7 +13,7 @@ namespace Ads
         private static bool watched;
 
         /// <summary>
-        /// Для тестов: одна реклама готова; watched — досмотрят ли её.
+        /// For tests: one ad is ready; watched: whether it is watched to the end.
         /// </summary>
         public static void MakeReady(bool watched)
         {

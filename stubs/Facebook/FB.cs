@@ -11,12 +11,12 @@ namespace Facebook.Unity
     public static class FB
     {
         /// <summary>
-        /// Для тестов: вход удаётся.
+        /// For tests: the login succeeds.
         /// </summary>
         public static bool AcceptLogIn;
 
         /// <summary>
-        /// Для тестов: публикация удаётся.
+        /// For tests: the share succeeds.
         /// </summary>
         public static bool AcceptShare;
 

@@ -3,6 +3,5 @@ namespace Facebook.Unity
 {
     public interface ILoginResult
     {
-        bool Cancelled { get; }
     }
 }

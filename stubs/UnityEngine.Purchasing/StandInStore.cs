@@ -14,7 +14,7 @@ namespace UnityEngine.Purchasing
     public static class StandInStore
     {
         /// <summary>
-        /// Для тестов: покупки оплачиваются, пока true.
+        /// For tests: purchases are paid while true.
         /// </summary>
         public static bool PayPurchases;
 
@@ -23,7 +23,7 @@ namespace UnityEngine.Purchasing
         private static string OwnedFile => Path.Combine(Application.persistentDataPath, "StandInStore.txt");
 
         /// <summary>
-        /// Для тестов: цена товара при следующей инициализации.
+        /// For tests: the product's price at the next initialization.
         /// </summary>
         public static void SetPrice(string id, decimal price, string currency)
         {

@@ -4,7 +4,5 @@ namespace UnityEngine
     /// <summary>A text font.</summary>
     public sealed class Font : Object
     {
-        public Font() { }
-        public Font(string name) { this.name = name; }
     }
 }

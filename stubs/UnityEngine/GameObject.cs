@@ -8,16 +8,13 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new();
-        internal SceneManagement.Scene m_Scene;
         internal bool dontDestroyOnLoad, isAsset;
         Transform m_Transform;
 
         public string tag = "Untagged";
         public bool activeSelf { get; internal set; } = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] types) : this(name, false) { foreach (var t in types) AddComponent(t); }
 
         internal GameObject(string name, bool rect)
         {
@@ -25,13 +22,11 @@ namespace UnityEngine
             m_Transform = rect ? new RectTransform() : new Transform();
             m_Transform.gameObject = this;
             components.Add(m_Transform);
-            m_Scene = SceneManagement.SceneManager.activeScene;
             Engine.objects.Add(this);
         }
 
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
-        public SceneManagement.Scene scene => m_Transform.root.gameObject.m_Scene;
 
         public bool activeInHierarchy => activeSelf && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
 
@@ -68,8 +63,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rtp in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (rtp != null && GetComponent(rtp) == null) AddComponent(rtp);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             if (c is Behaviour b) Engine.Refresh(b);
             return c;
         }

@@ -48,19 +48,11 @@ namespace UnityEngine
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo == null)
-            {
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, new Dictionary<Object, Object>());
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             var map = new Dictionary<Object, Object>();
             var root = CloneTree(srcGo, map);
             foreach (var kv in map)
                 if (kv.Key is not GameObject && kv.Key is not Transform) CopyFields(kv.Key, kv.Value, map);
             root.name = srcGo.name + "(Clone)";
-            root.m_Scene = SceneManagement.SceneManager.activeScene;
             if (parent != null) root.transform.SetParent(parent, false);
             root.RefreshTree();
             return map[original];

@@ -41,7 +41,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 
         static void Set(string key, object value) { Values[key] = value; Save(); }
 

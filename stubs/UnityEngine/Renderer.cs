@@ -5,7 +5,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Bounds bounds;
-        public bool enabled = true;
         bool visible;
 
         /// <summary>Host sets it as the camera would see it; a change sends OnBecameVisible/OnBecameInvisible.</summary>

@@ -7,14 +7,8 @@ namespace UnityEngine
         public Vector2 velocity;
         public RigidbodyType2D bodyType;
         public float gravityScale = 1f;
-        [SerializeField] bool centerSet;
-        [SerializeField] Vector2 center;
 
-        /// <summary>The transform's position unless the host set another.</summary>
-        public Vector2 worldCenterOfMass
-        {
-            get => centerSet ? center : (Vector2)transform.position;
-            set { center = value; centerSet = true; }
-        }
+        /// <summary>The transform's position.</summary>
+        public Vector2 worldCenterOfMass => transform.position;
     }
 }

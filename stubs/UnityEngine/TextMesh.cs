@@ -7,6 +7,5 @@ namespace UnityEngine
         public string text = "";
         public Font font;
         public int fontSize;
-        public Color color = Color.white;
     }
 }

@@ -38,7 +38,6 @@ namespace UnityEngine
             bool wasActive = gameObject.activeInHierarchy;
             SetParentRaw(p);
             if (worldPositionStays) position = pos;
-            if (p == null) gameObject.m_Scene = SceneManagement.SceneManager.activeScene;
             if (wasActive != gameObject.activeInHierarchy) gameObject.RefreshTree();
         }
 

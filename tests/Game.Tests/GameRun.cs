@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using Microsoft.Data.Sqlite;
@@ -73,5 +74,17 @@ public static class GameRun
             Engine.Frame();
         }
         Assert.True(done());
+    }
+
+    /// <summary>
+    /// The messages logged while act runs.
+    /// </summary>
+    public static List<string> Logs(Action act)
+    {
+        var logs = new List<string>();
+        Application.LogCallback log = (m, s, t) => logs.Add(m);
+        Application.logMessageReceived += log;
+        try { act(); } finally { Application.logMessageReceived -= log; }
+        return logs;
     }
 }

@@ -55,11 +55,11 @@ public class LanguageTests
 
     static TextMesh Mesh()
     {
-        LanguageController.instance.specificFonts = new List<LanguageFontEntry> { new LanguageFontEntry { code = "ar", font = new Font("Naskh"), differenceWithDefault = 6 } };
+        LanguageController.instance.specificFonts = new List<LanguageFontEntry> { new LanguageFontEntry { code = "ar", font = new Font { name = "Naskh" }, differenceWithDefault = 6 } };
         var m = new GameObject("Mesh").AddComponent<LocalizedTextMesh>();
         var t = m.GetComponent<TextMesh>();
         t.fontSize = 40;
-        t.font = new Font("Main");
+        t.font = new Font { name = "Main" };
         m.localizedKey = "Advices.0";
         Engine.Frame();
         return t;

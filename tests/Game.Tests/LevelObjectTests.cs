@@ -149,7 +149,7 @@ public class LevelObjectTests : IDisposable
         b.rb = b.gameObject.AddComponent<Rigidbody2D>();
         (b.bulletType, b.damageValue, b.timeActive, b.speedMove, b.moveVector) = (type, -30, 2, 5, new Vector2(6, 8));
         Engine.Frame();
-        Assert.True(b.rb.velocity == new Vector2(3, 4));
+        Assert.Equal(new Vector2(3, 4), b.rb.velocity);
         Engine.Send(b.gameObject, "OnTriggerEnter2D", Dog());
         Assert.True(b == null);
         Assert.Equal(health, Singleton<HealthController>.Instance.health);

@@ -194,8 +194,8 @@ public class ShopTests : IDisposable
         Engine.Pause(true);
         Assert.Equal((c, false, false, true, 0f), (Cr, al.activeSelf, p.screenBlocker.activeSelf, On, Time.timeScale));
         StandInStore.PayPurchases = true;
-        p.BuyHelpDev(H);
-        Assert.Equal((true, "BUY_ACTION"), (al.activeSelf, GameCenterController.LastEventName));
+        Assert.Contains("Event BUY_ACTION: Location=1", GameRun.Logs(() => p.BuyHelpDev(H)));
+        Assert.True(al.activeSelf);
         p.BuyFullGame();
         Assert.Equal(c + 9, Cr);
     }

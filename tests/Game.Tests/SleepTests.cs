@@ -81,10 +81,7 @@ public class SleepTests
         AdNetwork.MakeReady(watched);
         Engine.Frames(31);
         Assert.True(On(s.sleepADKennel));
-        GameCenterController.LastEventName = null;
-        s.ShowAd();
-        Assert.Equal("VIDEO_SHOW", GameCenterController.LastEventName);
-        Assert.Equal(watched, GameCenterController.LastEventData["Awarded"]);
+        Assert.Contains("Event VIDEO_SHOW: Awarded=" + watched, GameRun.Logs(s.ShowAd));
         Assert.Equal(watched ? 35 : 10, E.energy, 3);
         Assert.Equal(!watched, s.IsSleeping);
     }

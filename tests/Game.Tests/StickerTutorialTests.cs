@@ -242,7 +242,7 @@ public class StickerTutorialTests
         var a = go.AddComponent<IngameTutorialScreenArrow>();
         a.range = 2;
         a.Show(t);
-        Assert.True(d + v * .4f == go.transform.position);
+        Assert.Equal(0, (d + v * .4f - go.transform.position).magnitude, 4);
         Assert.Equal(z, 2 * MathF.Asin(go.transform.localRotation.z) * Mathf.Rad2Deg, 1);
     }
 

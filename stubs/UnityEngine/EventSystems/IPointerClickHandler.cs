@@ -4,6 +4,5 @@ namespace UnityEngine.EventSystems
     /// <summary>Receives taps.</summary>
     public interface IPointerClickHandler : IEventSystemHandler
     {
-        void OnPointerClick(PointerEventData eventData);
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> listeners = new();
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
 
         public void Invoke(T0 arg0)
         {

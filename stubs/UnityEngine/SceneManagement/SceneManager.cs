@@ -8,20 +8,15 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static readonly Dictionary<string, Action> builders = new();
-        static int handles;
-        internal static Scene activeScene = new Scene { name = "", handle = 0 };
 
         /// <summary>Host: the builder that creates a scene's objects (run inside Engine.Build).</summary>
         public static void RegisterScene(string name, Action build) => builders[name] = build;
-
-        public static Scene GetActiveScene() => activeScene;
 
         /// <summary>Destroys the root objects of the current scene (not DontDestroyOnLoad ones, not assets) and builds the new one.</summary>
         public static void LoadScene(string sceneName)
         {
             foreach (var go in Engine.objects.ToArray())
                 if (go && go.transform.parent == null && !go.dontDestroyOnLoad && !go.isAsset) Object.Destroy(go);
-            activeScene = new Scene { name = sceneName, handle = ++handles };
             if (builders.TryGetValue(sceneName, out var build)) Engine.Build(build);
             else Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
         }
@@ -37,7 +32,6 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             builders.Clear();
-            activeScene = new Scene { name = "", handle = 0 };
         }
     }
 }

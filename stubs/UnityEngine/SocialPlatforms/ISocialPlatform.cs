@@ -4,6 +4,5 @@ namespace UnityEngine.SocialPlatforms
     /// <summary>A social platform (Game Center, Play Games).</summary>
     public interface ISocialPlatform
     {
-        ILocalUser localUser { get; }
     }
 }

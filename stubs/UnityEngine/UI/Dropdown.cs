@@ -15,8 +15,6 @@ namespace UnityEngine.UI
             public Sprite image;
 
             public OptionData() { }
-            public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
             public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
 

@@ -6,8 +6,6 @@ namespace UnityEngine.UI
     /// <summary>Base of Text and Image.</summary>
     public abstract class Graphic : UIBehaviour
     {
-        public Color color = Color.white;
-
         public RectTransform rectTransform => transform as RectTransform;
     }
 }
