@@ -15,9 +15,9 @@ using Xunit;
 public static class GameRun
 {
     /// <summary>
-    /// The tests run as on an English machine, whatever the machine's UI culture.
+    /// The tests run as on an English machine, whatever the machine's culture.
     /// </summary>
-    static GameRun() => CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
+    static GameRun() => CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
 
     /// <summary>
     /// A new engine and save: the scenes and location assets registered, nothing loaded.
