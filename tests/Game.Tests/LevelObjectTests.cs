@@ -5,16 +5,8 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-public class LevelObjectTests : IDisposable
+public class LevelObjectTests
 {
-    readonly List<string> logs = new();
-
-    public LevelObjectTests() { Application.logMessageReceived += OnLog; }
-
-    public void Dispose() { Application.logMessageReceived -= OnLog; }
-
-    void OnLog(string m, string s, LogType t) => logs.Add(m);
-
     static Collider2D Dog() => Singleton<PlayerController>.Instance.gameObject.AddComponent<Collider2D>();
 
     static T Off<T>(string name) where T : Component
@@ -132,8 +124,11 @@ public class LevelObjectTests : IDisposable
         uni.locations = new[] { new LocationVersionEntry { location = d, version = new List<PlatformVersionEntry> { new PlatformVersionEntry() } } };
         Resources.Register(Scenes.LocationsFolder + 7, uni);
         Singleton<DBController>.Instance.AddObject(new DBParametrData(5200, 0) { IntValue = 7 }, false);
-        Singleton<LevelController>.Instance.LoadCurrentLevel();
-        GameRun.WaitLoaded();
+        var logs = GameRun.Logs(() =>
+        {
+            Singleton<LevelController>.Instance.LoadCurrentLevel();
+            GameRun.WaitLoaded();
+        });
         Assert.Equal("bone", MapController.getBC(3, 5).itemGUID);
         Assert.Null(MapController.getBC(4, 5).itemGUID);
         Assert.Contains("No block for item bone", logs);
@@ -248,8 +243,11 @@ public class LevelObjectTests : IDisposable
     {
         GameRun.Logo();
         var h = new GameObject("Log").AddComponent<LogOutputHandler>();
-        Log.Info(h, "old");
-        LogOutputHandler.HandleLog("lost key");
+        var logs = GameRun.Logs(() =>
+        {
+            Log.Info(h, "old");
+            LogOutputHandler.HandleLog("lost key");
+        });
         Assert.Same(h, LogOutputHandler.instance);
         Assert.Equal(new[] { "lost key" }, logs.Where(m => m.Contains("old") || m.Contains("lost")));
     }
