@@ -229,22 +229,23 @@ public class DonatPopup : AbstractWindow<DonatPopup>
         }
         try
         {
-            PausePanel.SpeedRaiseUp = true;
-            // Time scale must be back to 1 before Invoke below, because Invoke runs on scaled time
-            // and would never fire at 0.
-            Time.timeScale = 1;
             if (animation.AnimationName != null)
             {
                 if (animation.AnimationName.Equals("In_big") || animation.AnimationName.Equals("Out_big"))
                 {
                     // While "In_big" or "Out_big" is still playing, the hide request is dropped
-                    // rather than queued. This prevents a double close mid-transition.
+                    // rather than queued, and the game stays paused. This prevents a double close
+                    // mid-transition.
                     if (!animation.state.GetCurrent(0).IsComplete)
                     {
                         return;
                     }
                 }
             }
+            PausePanel.SpeedRaiseUp = true;
+            // Time scale must be back to 1 before Invoke below, because Invoke runs on scaled time
+            // and would never fire at 0.
+            Time.timeScale = 1;
             base.Hide();
             closeButton.Play("Out");
             if (animation.state == null)
@@ -974,6 +975,7 @@ public class DonatPopup : AbstractWindow<DonatPopup>
 
     public Image[] pbElements;
     public Sprite BonusPBACtiveSprite;
+    public Sprite BonusPBInactiveSprite;
 
     public Image dailyBonusItem;
     public GameObject dailyBonusCountGO;
@@ -984,14 +986,10 @@ public class DonatPopup : AbstractWindow<DonatPopup>
     {
         int combo = DailyBonusController.instance.GetDayCombo();
         // At most 11 bar elements are filled, indices 0 through combo. A combo of 3 lights 4
-        // elements. Elements above the combo are not reset here.
+        // elements. Elements above the combo are reset, as a lower combo may follow a higher one.
         for (int i = 0; i < 11; i++)
         {
-            if(i>combo)
-            {
-                break;
-            }
-            pbElements[i].sprite = BonusPBACtiveSprite;
+            pbElements[i].sprite = i > combo ? BonusPBInactiveSprite : BonusPBACtiveSprite;
         }
     }
 }

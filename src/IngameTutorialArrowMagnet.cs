@@ -14,12 +14,7 @@ public class IngameTutorialArrowMagnet : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Removal only happens when a grandparent exists; otherwise the destroyed instance stays
-        // in the static list.
-        if (this.transform.parent.parent != null)
-        {
-            entries.Remove(this);
-        }
+        entries.Remove(this);
     }
 
     /// <summary>

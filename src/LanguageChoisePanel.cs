@@ -45,6 +45,13 @@ public class LanguageChoisePanel : Dropdown
 		}
 	}
 
+	protected override void DestroyBlocker(GameObject blocker)
+	{
+		// A click outside the list hides it through the dropdown's own Hide, which passes here too.
+		base.DestroyBlocker(blocker);
+		_hided = true;
+	}
+
 	protected override void OnEnable()
 	{
 		base.OnEnable();
@@ -108,6 +115,10 @@ public class LanguageChoisePanel : Dropdown
 
 	private void SetSettedLanguage()
 	{
+		if (LanguageController.instance == null)
+		{
+			return;
+		}
 		int indexOfCurrentLanguage = LanguageController.instance.GetIndexOfCurrentLanguage();
 		if (languages == null)
 		{

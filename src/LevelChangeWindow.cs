@@ -49,6 +49,7 @@ public class LevelChangeWindow : AbstractWindow<LevelChangeWindow>
     public override void OnDisable()
     {
         base.OnDisable();
+        scrollRect.onValueChanged.RemoveListener(Call);
         isClosing = false;
     }
 

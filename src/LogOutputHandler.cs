@@ -21,6 +21,11 @@ public class LogOutputHandler : MonoBehaviour
         Application.logMessageReceived += HandleLog;
     }
 
+    private void OnDestroy()
+    {
+        Application.logMessageReceived -= HandleLog;
+    }
+
     private string level = string.Empty;
 
 

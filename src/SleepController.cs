@@ -92,7 +92,7 @@ public class SleepController : Singleton<SleepController>
             }
             else if (!ComicsController.IsComicsActive())
             {
-                SoundsController.instance.SleepSnapshotActive(false);
+                SoundsController.instance.SleepSnapshotActive(true);
             }
 
             // Setting true while already asleep returns here, so OnSleep and the checking

@@ -280,6 +280,7 @@ public class ShopTests : IDisposable
         Go();
         p.ShowAsEnergy();
         p.Hide();
+        Assert.Equal(0f, Time.timeScale);
         Engine.Frames(70);
         SocialWindowsController.IS_FB_OPENED = true;
         p.Hide();

@@ -225,6 +225,13 @@ public class StickerTutorialTests
         Assert.Null(m(T.DIG, S.FINISHED));
         UnityEngine.Object.Destroy(a.gameObject);
         Assert.Null(m(T.SLEEP, S.FINISHED));
+        var c = Scenes.Child<IngameTutorialArrowMagnet>(new GameObject("R"), "C");
+        var d = new GameObject("D").AddComponent<IngameTutorialArrowMagnet>();
+        c.type = d.type = T.DIG;
+        UnityEngine.Object.Destroy(c.gameObject);
+        Assert.Same(d, m(T.DIG, S.NOT_STARTED));
+        UnityEngine.Object.Destroy(d.gameObject);
+        Assert.Null(m(T.DIG, S.NOT_STARTED));
     }
 
     [Theory]

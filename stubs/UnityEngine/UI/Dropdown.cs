@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.UI.Dropdown): options, value and captions; Show builds the list from the template, Hide destroys it.
+// Stand-in for the Unity engine (UnityEngine.UI.Dropdown): options, value and captions; Show builds the list from the template and a blocker whose tap hides it, Hide destroys both.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -27,7 +27,7 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged = new DropdownEvent();
         [SerializeField] List<OptionData> m_Options = new();
         [SerializeField] int m_Value;
-        GameObject m_Dropdown;
+        GameObject m_Dropdown, m_Blocker;
 
         public List<OptionData> options { get => m_Options; set => m_Options = value; }
 
@@ -67,6 +67,8 @@ namespace UnityEngine.UI
             m_Dropdown.name = "Dropdown List";
             m_Dropdown.transform.SetParent(transform, false);
             m_Dropdown.SetActive(true);
+            m_Blocker = new GameObject("Blocker");
+            m_Blocker.AddComponent<Button>().onClick.AddListener(Hide);
             var source = template.GetComponentInChildren<Toggle>(true);
             var item = m_Dropdown.GetComponentInChildren<Toggle>(true);
             if (source == null || item == null) return;
@@ -91,7 +93,11 @@ namespace UnityEngine.UI
         {
             if (m_Dropdown != null) Destroy(m_Dropdown);
             m_Dropdown = null;
+            if (m_Blocker != null) DestroyBlocker(m_Blocker);
+            m_Blocker = null;
         }
+
+        protected virtual void DestroyBlocker(GameObject blocker) => Destroy(blocker);
 
         protected virtual GameObject CreateDropdownList(GameObject template) => Instantiate(template);
 
