@@ -153,10 +153,10 @@ public class LanguageChoisePanel : Dropdown
 		}
 	}
 
-	public void Call(string arg0)
+	public void Call(string languageName)
 	{
 		// Matches by display name; if nothing matches, null is passed to SetLanguage.
-		LanguageController.SetLanguage(LanguageController.GetSupportedLanguages().FirstOrDefault((SmartCultureInfo info) => LanguageExcensions.RealEnglishName(info) == arg0));
+		LanguageController.SetLanguage(LanguageController.GetSupportedLanguages().FirstOrDefault((SmartCultureInfo info) => LanguageExcensions.RealEnglishName(info) == languageName));
 		SetSettedLanguage();
 		_hided = true;
 	}

@@ -5,24 +5,24 @@ public class LanguageChoisePanelElement : MonoBehaviour
 {
     public void Start()
     {
-        int num = 0;
+        int index = 0;
         // Finds this element's sibling index by walking the parent's children.
-        foreach (object obj in base.transform.parent)
+        foreach (Transform child in transform.parent)
         {
-            if ((Transform)obj == base.transform)
+            if (child == transform)
             {
                 break;
             }
-            num++;
+            index++;
         }
         // Minus one because the first child is not a language row, e.g. the third child maps to
         // language index 1.
-        num--;
-        this.choisedIndicator.SetActive(LanguageController.instance.GetIndexOfCurrentLanguage() == num);
-        base.GetComponent<Toggle>().onValueChanged.AddListener(new UnityEngine.Events.UnityAction<bool>(this.Call));
+        index--;
+        this.choisedIndicator.SetActive(LanguageController.instance.GetIndexOfCurrentLanguage() == index);
+        GetComponent<Toggle>().onValueChanged.AddListener(this.Call);
     }
 
-    private void Call(bool arg0)
+    private void Call(bool isOn)
     {
         // Marks the shared list as closed before choosing, so the next button click opens it
         // again.

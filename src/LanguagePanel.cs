@@ -7,23 +7,17 @@ public class LanguagePanel : MonoBehaviour
     public void Start()
     {
         // Builds one flag button per supported language from a prefab.
-        using (var enumerator = LanguageController.GetSupportedLanguages().GetEnumerator())
+        foreach (var current in LanguageController.GetSupportedLanguages())
         {
-            while (enumerator.MoveNext())
-            {
-                // Copied into a local inside the loop so each click delegate keeps its own
-                // language.
-                var current = enumerator.Current;
-                var button = Instantiate(this.prefab).GetComponent<Button>();
-                button.transform.SetParent(base.transform);
-                // Resets the scale after reparenting, which can otherwise carry the parent's scale
-                // into the button.
-                button.transform.localScale = Vector3.one;
-                button.gameObject.SetActive(true);
-                button.gameObject.name = current.englishName;
-                button.transform.GetChild(0).GetComponent<Image>().sprite = LanguageController.instance.GetFlag(LanguageExcensions.RealEnglishName(current));
-                button.onClick.AddListener(delegate { this.SetLanguage(current); });
-            }
+            var button = Instantiate(this.prefab).GetComponent<Button>();
+            button.transform.SetParent(transform);
+            // Resets the scale after reparenting, which can otherwise carry the parent's scale
+            // into the button.
+            button.transform.localScale = Vector3.one;
+            button.gameObject.SetActive(true);
+            button.gameObject.name = current.englishName;
+            button.transform.GetChild(0).GetComponent<Image>().sprite = LanguageController.instance.GetFlag(LanguageExcensions.RealEnglishName(current));
+            button.onClick.AddListener(delegate { this.SetLanguage(current); });
         }
     }
 

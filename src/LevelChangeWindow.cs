@@ -78,9 +78,9 @@ public class LevelChangeWindow : AbstractWindow<LevelChangeWindow>
     /// Marks a swipe only for movement past 0.01 made while dragging, so programmatic scrolling
     /// plays no sound.
     /// </summary>
-    void Call(Vector2 arg0)
+    void Call(Vector2 position)
     {
-        if (arg0.x > 0.01f && scrollingByHand)
+        if (position.x > 0.01f && scrollingByHand)
         {
             scrolled = true;
         }
