@@ -49,7 +49,7 @@ public class DonatPopup : AbstractWindow<DonatPopup>
     public GameObject actionEnergyPanel;
     public Text welcomeBonusCrystallsCount;
 
-    [HeaderAttribute("Scroll actions")]
+    [Header("Scroll actions")]
     public GameObject sa_doubleAward;
 
     public GameObject sa_singleAward;
@@ -463,8 +463,8 @@ public class DonatPopup : AbstractWindow<DonatPopup>
                     {
                         // The single layout shows the store's formatted price string, while the
                         // double layout shows the numeric price.
-                        sa_singlePrice.text = ((object)billingProducts[j].metadata.localizedPriceString)
-                            .ToString() + " " + billingProducts[j].metadata.isoCurrencyCode;
+                        sa_singlePrice.text = billingProducts[j].metadata.localizedPriceString
+                            + " " + billingProducts[j].metadata.isoCurrencyCode;
                     }
                 }
             }
@@ -591,14 +591,10 @@ public class DonatPopup : AbstractWindow<DonatPopup>
     {
         get
         {
-            float versoion = -1;
-
-            string temp = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty).Trim();
+            string version = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty).Trim();
             // float.Parse throws if the remaining text is not a plain number, for example a
             // multi-part version like "9.3.5".
-            versoion = float.Parse(temp);
-
-            return versoion;
+            return float.Parse(version);
         }
     }
 
@@ -786,11 +782,10 @@ public class DonatPopup : AbstractWindow<DonatPopup>
     private void ResultCallback(bool showResult)
     {
         Debug.Log(showResult);
-        var name = "VIDEO_SHOW";
         var parameters = new Hashtable();
         // The event records whether the video finished with a reward.
         parameters.Add("Awarded", showResult);
-        GameCenterController.ReportEvent(name, parameters);
+        GameCenterController.ReportEvent("VIDEO_SHOW", parameters);
         if (showResult)
         {
             Singleton<CrystalController>.Instance.OnShowAD();

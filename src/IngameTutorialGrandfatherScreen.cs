@@ -42,8 +42,7 @@ public class IngameTutorialGrandfatherScreen : AbstractWindow<IngameTutorialGran
 		// opens even over other windows.
 		Singleton<AutoEatController>.Instance.StopEat();
 		SoundsController.instance.OnWindowOrPauseOpen(false);
-		InterfaceController instance = InterfaceController.instance;
-		instance.RegisterOpenedValue(gameObject, true);
+		InterfaceController.instance.RegisterOpenedValue(gameObject, true);
 		VegetableAutoSleepController.instance.RegisterAction(false);
 		if (openSound != AudioTypes.NONE)
 		{
@@ -55,8 +54,7 @@ public class IngameTutorialGrandfatherScreen : AbstractWindow<IngameTutorialGran
 	protected override void OnForceClose()
 	{
 		base.OnForceClose();
-		InterfaceController instance = InterfaceController.instance;
-		instance.RegisterOpenedValue(gameObject, false);
+		InterfaceController.instance.RegisterOpenedValue(gameObject, false);
 		VegetableAutoSleepController.instance.RegisterAction(false);
 		Singleton<MultipleTrigger>.Instance.TryOpenAfterWindow();
 		UIEvents.OnWindowHide.Call(this);
@@ -104,16 +102,15 @@ public class IngameTutorialGrandfatherScreen : AbstractWindow<IngameTutorialGran
 		}
 		Singleton<AutoEatController>.Instance.StopEat();
 		SoundsController.instance.OnWindowOrPauseOpen(false);
-		InterfaceController instance = InterfaceController.instance;
 		// Both branches register the window as open, but only the sleeping branch actually plays
 		// the show animation.
 		if (!Singleton<SleepController>.Instance.IsSleeping)
 		{
-			instance.RegisterOpenedValue(gameObject, true);
+			InterfaceController.instance.RegisterOpenedValue(gameObject, true);
 		}
 		else
 		{
-			instance.RegisterOpenedValue(gameObject, true);
+			InterfaceController.instance.RegisterOpenedValue(gameObject, true);
 			ContinueShow();
 		}
 		VegetableAutoSleepController.instance.RegisterAction(false);
@@ -125,8 +122,7 @@ public class IngameTutorialGrandfatherScreen : AbstractWindow<IngameTutorialGran
 
 	public override void OnHide()
 	{
-		InterfaceController instance = InterfaceController.instance;
-		instance.RegisterOpenedValue(gameObject, false);
+		InterfaceController.instance.RegisterOpenedValue(gameObject, false);
 		VegetableAutoSleepController.instance.RegisterAction(false);
 		Singleton<MultipleTrigger>.Instance.TryOpenAfterWindow();
 		gameObject.SetActive(false);

@@ -178,10 +178,6 @@ public class LevelController : Singleton<LevelController>
 
     public void GoToLocation(int i)
     {
-        if (i == UNI_LEVEL)
-        {
-            int curVersion = Singleton<DBController>.Instance.GetGameVersion();
-        }
         UniLocationData uni = Resources.Load<UniLocationData>(ResourcesFolder + i);
         if (uni == null)
         {

@@ -11,8 +11,7 @@ public static class Log
     /// </summary>
     public static void Info(object sender, string message)
     {
-        // Only the sender's name is computed. Nothing is written to any log.
-        string senderName = sender != null ? sender.GetType().Name : "none";
+        // Nothing is written to any log.
     }
 
     /// <summary>
@@ -21,7 +20,6 @@ public static class Log
     public static void Warning(object sender, string message)
     {
         // As in Info, nothing is written.
-        string senderName = sender != null ? sender.GetType().Name : "none";
     }
 
     /// <summary>
@@ -30,6 +28,5 @@ public static class Log
     public static void Error(object sender, string message)
     {
         // As in Info, nothing is written.
-        string senderName = sender != null ? sender.GetType().Name : "none";
     }
 }

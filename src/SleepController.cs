@@ -395,10 +395,9 @@ public class SleepController : Singleton<SleepController>
             }
             IsSleepingHouse = false;
             dogAnimator.ShowAnimation(DogAnimations.SleepIdle, true);
-            InterfaceController interfaceController = InterfaceController.instance;
-            if (interfaceController != null)
+            if (InterfaceController.instance != null)
             {
-                if (interfaceController != null && Singleton<MultipleTrigger>.Instance.isShowed)
+                if (Singleton<MultipleTrigger>.Instance.isShowed)
                 {
                     Singleton<MultipleTrigger>.Instance.HideSound(true);
                 }
@@ -437,8 +436,7 @@ public class SleepController : Singleton<SleepController>
         // Restarts the sleeping idle sound after the fall-asleep sound; SoundSleepingEnable skips
         // it if the dog has woken in the meantime.
         Invoke("SoundSleepingEnable", 0.756f);
-        InterfaceController interfaceController = InterfaceController.instance;
-        if (interfaceController != null)
+        if (InterfaceController.instance != null)
         {
             if (Singleton<MultipleTrigger>.Instance.isShowed)
             {
