@@ -31,7 +31,7 @@ public class AdminWallController : Singleton<AdminWallController>
     {
         // One copy for every 5 units of height, plus one more in the loop. A height of 100 gives
         // 21 copies per side.
-        int countCopyies = MapController.MAP_HEIGTH / 5;
+        int heightCopies = MapController.MAP_HEIGTH / 5;
 
         var tempPos = RightWall.transform.position;
         // The right wall is moved by the map width minus 52 before it is copied, so its copies
@@ -39,14 +39,13 @@ public class AdminWallController : Singleton<AdminWallController>
         tempPos.x += MapController.MAP_WIDTH - 52;
         RightWall.transform.position = tempPos;
 
-        for (int i = 0; i < countCopyies + 1; i++)
+        for (int i = 0; i < heightCopies + 1; i++)
         {
             SpawnWall(LeftWall, i);
             SpawnWall(RightWall, i);
         }
 
         int widthCopies = MapController.MAP_WIDTH / 5;
-        var temppos2 = downWall.transform.position;
         // The bottom wall sits below the lower stones, lowered by half its own height and raised
         // by 0.8.
         downWall.transform.position = new Vector3(downWall.transform.position.x, -LevelController.currentLevelData.DownStonesHeight - downWall.GetComponent<Renderer>().bounds.size.y / 2 + 0.8f);

@@ -7,9 +7,9 @@ public class IngameTutorialScreenArrow : MonoBehaviour
 {
     private void Start()
     {
-        if (this.dogTransform == null)
+        if (this.dogRigidbody == null)
         {
-            this.dogTransform = Singleton<PlayerController>.Instance.rigidbody2D;
+            this.dogRigidbody = Singleton<PlayerController>.Instance.rigidbody2D;
         }
 
         if (this.rectTransform == null)
@@ -41,7 +41,7 @@ public class IngameTutorialScreenArrow : MonoBehaviour
 
     private void LateUpdate()
     {
-        if (this.target == null || this.dogTransform == null)
+        if (this.target == null || this.dogRigidbody == null)
         {
             return;
         }
@@ -51,8 +51,8 @@ public class IngameTutorialScreenArrow : MonoBehaviour
         this.transform.position = this.pos;
         // Vector3.Angle is unsigned (0..180), so the sign is recovered below from the angle to
         // straight down.
-        float z = Vector3.Angle(this.pos - (Vector3)this.dogTransform.worldCenterOfMass, Vector3.right);
-        if (Vector2.Angle(this.pos - (Vector3)this.dogTransform.worldCenterOfMass, new Vector2(0f, -1f)) < 90f)
+        float z = Vector3.Angle(this.pos - (Vector3)this.dogRigidbody.worldCenterOfMass, Vector3.right);
+        if (Vector2.Angle(this.pos - (Vector3)this.dogRigidbody.worldCenterOfMass, Vector2.down) < 90f)
         {
             z = -z;
         }
@@ -63,7 +63,7 @@ public class IngameTutorialScreenArrow : MonoBehaviour
 
     private Transform target;
 
-    private Rigidbody2D dogTransform;
+    private Rigidbody2D dogRigidbody;
 
     private RectTransform rectTransform;
 
